@@ -1,0 +1,86 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TMPro;
+using PixelCrushers.DialogueSystem;
+    
+/// <summary>
+/// One handbook entry: LoadPortrait fills it from the actor's Lua fields, and LoadInfo shows it in
+/// the shared character panel and highlights it.
+/// </summary>
+public class CargarPortraits : MonoBehaviour
+{
+    public Image actorPortrait;  // Reference to the UI Image that will display the portrait
+    public string actorName;
+    public string actorDesc;
+    public static CargarPortraits lastPressedButton;
+
+    public void LoadPortrait(Actor actor)
+    {
+        if (actorPortrait != null)
+        {
+            
+            actorName = actor.Name;
+            // Notes and Face Portrait are read from the Lua actor table by the actor's name.
+            var hmm = PixelCrushers.DialogueSystem.DialogueLua.GetActorField(actorName, "Notes");
+            string dialogueActorDesc = hmm.asString;
+
+            // actorDesc keeps its previous value when no string comes back.
+            if(dialogueActorDesc != null)
+            {
+                actorDesc = dialogueActorDesc;
+            }
+
+            var jjj = PixelCrushers.DialogueSystem.DialogueLua.GetActorField(actorName, "Face Portrait");
+            string actorPortraitFile = jjj.asString;
+            
+        
+            // The field is used as a Resources path without extension; if no texture loads there,
+            // the portrait sprite becomes null.
+            if (actorPortraitFile != null) // Carga imagen de resources
+            {
+                string spritePath = actorPortraitFile;
+                Debug.Log(spritePath); // Debug log to check the sprite path
+                
+                Sprite loadedSprite = LoadSpriteFromResources(spritePath);
+                actorPortrait.sprite = loadedSprite;
+            }
+            else
+            {
+                actorPortrait.sprite = null;
+            }
+        }
+        else
+        {
+            Debug.LogWarning("actorPortrait Image no está asignado.");
+        }
+    }
+
+    private Sprite LoadSpriteFromResources(string path)
+    {
+        Texture2D texture = Resources.Load<Texture2D>(path);
+        if (texture != null)
+        {
+            // Creates a new sprite over the full texture with a centered pivot on every call;
+            // nothing caches it.
+            return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
+        }
+        return null; // Return null if texture is not found
+    }
+
+    public void LoadInfo()
+    {
+
+        // lastPressedButton is static, so only one entry stays yellow across all instances, and
+        // the previous one turns back to white.
+        if (lastPressedButton != null) // Cambia el color del ultimo boton al color original
+        {
+            lastPressedButton.GetComponentInParent<Image>().color = Color.white;
+        }
+        
+        GetComponentInParent<Image>().color = Color.yellow;
+        // Requires CharacterPanelManager.instance to be set by that component's Awake.
+        CharacterPanelManager.instance.actorName.text = actorName;
+        CharacterPanelManager.instance.actorDesc.text = actorDesc;
+        lastPressedButton = this;
+    }
+}
