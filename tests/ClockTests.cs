@@ -1,0 +1,43 @@
+using PixelCrushers.DialogueSystem;
+using TMPro;
+using UnityEngine;
+using Xunit;
+
+public class ClockTests : EngineTest
+{
+    private static (Controller, TextMeshProUGUI, Animator) MakeClock()
+    {
+        GameObject clock = Host.Make("Clock", null, typeof(Animator), typeof(Controller));
+        var hours = Host.Make("Hours", clock.transform, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+        var controller = clock.GetComponent<Controller>().Wire("Hourstmp", hours).Wire("animator", clock.GetComponent<Animator>());
+        clock.SetActive(true);
+        return (controller, hours, clock.GetComponent<Animator>());
+    }
+
+    [Fact]
+    public void ShowsMinutesAsHoursAndSetsTheTimeOfDay()
+    {
+        Controller.Instance = null;
+        var (_, hours, animator) = MakeClock();
+        DialogueLua.SetVariable("Minutes", 1150);
+        PlayerLoop.RunFrame();
+        Assert.Equal("19:10", hours.text);
+        Assert.True(animator.GetBool("afternoon2evening"));
+        Assert.False(animator.GetBool("evening2night"));
+        Assert.Equal(30, Application.targetFrameRate);
+    }
+
+    [Fact]
+    public void PadsEarlyHoursWithNoTriggerAndKeepsOneInstance()
+    {
+        Controller.Instance = null;
+        var (first, hours, animator) = MakeClock();
+        var (second, _, _) = MakeClock();
+        DialogueLua.SetVariable("Minutes", 65);
+        PlayerLoop.RunFrame();
+        Assert.Equal("01:05", hours.text);
+        Assert.False(animator.GetBool("night2morning"));
+        Assert.Same(first, Controller.Instance);
+        Assert.True(second == null);
+    }
+}
