@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -11,5 +13,24 @@ public abstract class EngineTest
     protected EngineTest()
     {
         PlayerLoop.Reset();
+    }
+
+    /// <summary>
+    /// What the action prints to the console.
+    /// </summary>
+    protected static string Printed(Action action)
+    {
+        TextWriter console = Console.Out;
+        var output = new StringWriter();
+        Console.SetOut(output);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return output.ToString();
     }
 }
