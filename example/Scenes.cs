@@ -93,4 +93,44 @@ public static class Scenes
         canvas.SetActive(true);
         return canvas;
     }
+
+    /// <summary>
+    /// The clock: the hours label and the animator of the time of day.
+    /// </summary>
+    public static GameObject LoadClock()
+    {
+        GameObject clock = Host.Make("Clock", null, typeof(Animator), typeof(Controller));
+        var hours = Host.Make("Hours", clock.transform, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
+        clock.GetComponent<Controller>().Wire("Hourstmp", hours).Wire("animator", clock.GetComponent<Animator>());
+        clock.SetActive(true);
+        return clock;
+    }
+
+    /// <summary>
+    /// The Gameplay scene: the handbook, the clock, the dialogue UI with its response menu (hidden
+    /// until a menu shows), the name input, the save menu with its slot prefab, the back button and
+    /// Discord.
+    /// </summary>
+    public static void LoadGameplay()
+    {
+        Transform canvas = LoadHandbook().transform;
+        LoadClock();
+        GameObject dialogueUI = Host.Make("Dialogue UI", canvas, typeof(SpecialText), typeof(ShuffleResponses));
+        GameObject menu = Host.Make("Response Menu", dialogueUI.transform);
+        menu.SetActive(false);
+        for (int i = 1; i <= 3; i++)
+        {
+            GameObject response = Host.Make("Response " + i, menu.transform, typeof(Button), typeof(LockedResponseManager));
+            Host.Make("Label", response.transform, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>().text = "Answer " + i;
+        }
+        Host.Make("Name Input", canvas, typeof(SaveNewValeu));
+        SlotManager slots = Host.Make("Save Menu", canvas, typeof(SlotManager)).GetComponent<SlotManager>();
+        slots.slotParent = Host.Make("Slots", slots.transform).transform;
+        slots.slotPrefab = Host.Make("Slot", null, typeof(Button), typeof(Slot));
+        slots.slotPrefab.GetComponent<Slot>().saveNameText = Host.Make("Save Name", slots.slotPrefab.transform, typeof(Text)).GetComponent<Text>();
+        slots.slotPrefab.SetActive(true);
+        GameObject back = Host.Make("Back To Gallery", canvas, typeof(Button), typeof(BackToGallery));
+        back.GetComponent<Button>().onClick.AddListener(back.GetComponent<BackToGallery>().GoBackToGallery);
+        Host.Make("Discord", canvas, typeof(DiscordController));
+    }
 }

@@ -31,49 +31,66 @@ public sealed class DiscordDesktop : IDisposable
 
     private void Serve()
     {
-        try
+        while (true)
         {
-            while (true)
+            Socket client;
+            try
             {
-                using var stream = new NetworkStream(listener.Accept(), true);
-                var header = new byte[8];
-                while (stream.ReadAtLeast(header, 8, false) == 8)
-                {
-                    int opcode = BinaryPrimitives.ReadInt32LittleEndian(header);
-                    var payload = new byte[BinaryPrimitives.ReadInt32LittleEndian(header.AsSpan(4))];
-                    stream.ReadExactly(payload);
-                    JsonNode message = JsonNode.Parse(payload);
-                    if (opcode == 0)
-                    {
-                        Send(stream, 1, new JsonObject { ["cmd"] = "DISPATCH", ["evt"] = "READY", ["data"] = new JsonObject { ["v"] = 1, ["user"] = new JsonObject { ["id"] = "1", ["username"] = "player" } } });
-                    }
-                    else if (opcode == 3)
-                    {
-                        Send(stream, 4, message);
-                    }
-                    else if ((string)message["cmd"] == "SET_ACTIVITY")
-                    {
-                        activity = message["args"]["activity"];
-                        Console.WriteLine("Discord: presence " + activity?.ToJsonString());
-                        Send(stream, 1, new JsonObject { ["cmd"] = "SET_ACTIVITY", ["data"] = activity?.DeepClone(), ["nonce"] = message["nonce"]?.DeepClone() });
-                    }
-                }
+                client = listener.Accept();
             }
-        }
-        catch (Exception e) when (e is SocketException || e is ObjectDisposedException || e is IOException)
-        {
-            // Disposed: the stand-in stops.
+            catch (Exception e) when (e is SocketException || e is ObjectDisposedException)
+            {
+                return; // Disposed: the stand-in stops.
+            }
+            try
+            {
+                using var stream = new NetworkStream(client, true);
+                Converse(stream);
+            }
+            catch (IOException)
+            {
+                // The client hung up; wait for the next one.
+            }
         }
     }
 
+    private void Converse(Stream stream)
+    {
+        var header = new byte[8];
+        while (stream.ReadAtLeast(header, 8, false) == 8)
+        {
+            int opcode = BinaryPrimitives.ReadInt32LittleEndian(header);
+            var payload = new byte[BinaryPrimitives.ReadInt32LittleEndian(header.AsSpan(4))];
+            stream.ReadExactly(payload);
+            JsonNode message = JsonNode.Parse(payload);
+            if (opcode == 0)
+            {
+                Send(stream, 1, new JsonObject { ["cmd"] = "DISPATCH", ["evt"] = "READY", ["data"] = new JsonObject { ["v"] = 1, ["config"] = new JsonObject(), ["user"] = new JsonObject { ["id"] = "1", ["username"] = "player" } } });
+            }
+            else if (opcode == 3)
+            {
+                Send(stream, 4, message);
+            }
+            else if ((string)message["cmd"] == "SET_ACTIVITY")
+            {
+                activity = message["args"]["activity"];
+                Console.WriteLine("Discord: presence " + activity?.ToJsonString());
+                Send(stream, 1, new JsonObject { ["cmd"] = "SET_ACTIVITY", ["data"] = activity?.DeepClone(), ["nonce"] = message["nonce"]?.DeepClone() });
+            }
+        }
+    }
+
+    /// <summary>
+    /// One frame in one write: the client reads a frame whole.
+    /// </summary>
     private static void Send(Stream stream, int opcode, JsonNode message)
     {
         byte[] payload = Encoding.UTF8.GetBytes(message.ToJsonString());
-        var header = new byte[8];
-        BinaryPrimitives.WriteInt32LittleEndian(header, opcode);
-        BinaryPrimitives.WriteInt32LittleEndian(header.AsSpan(4), payload.Length);
-        stream.Write(header);
-        stream.Write(payload);
+        var frame = new byte[8 + payload.Length];
+        BinaryPrimitives.WriteInt32LittleEndian(frame, opcode);
+        BinaryPrimitives.WriteInt32LittleEndian(frame.AsSpan(4), payload.Length);
+        payload.CopyTo(frame, 8);
+        stream.Write(frame);
     }
 
     public void Dispose()

@@ -7,11 +7,8 @@ public class ClockTests : EngineTest
 {
     private static (Controller, TextMeshProUGUI, Animator) MakeClock()
     {
-        GameObject clock = Host.Make("Clock", null, typeof(Animator), typeof(Controller));
-        var hours = Host.Make("Hours", clock.transform, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>();
-        var controller = clock.GetComponent<Controller>().Wire("Hourstmp", hours).Wire("animator", clock.GetComponent<Animator>());
-        clock.SetActive(true);
-        return (controller, hours, clock.GetComponent<Animator>());
+        GameObject clock = Scenes.LoadClock();
+        return (clock.GetComponent<Controller>(), clock.transform.Find("Hours").GetComponent<TextMeshProUGUI>(), clock.GetComponent<Animator>());
     }
 
     [Fact]
