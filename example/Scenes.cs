@@ -107,6 +107,19 @@ public static class Scenes
     }
 
     /// <summary>
+    /// The save menu: its slots' parent and the slot prefab.
+    /// </summary>
+    public static SlotManager LoadSaveMenu(Transform parent)
+    {
+        SlotManager slots = Host.Make("Save Menu", parent, typeof(SlotManager)).GetComponent<SlotManager>();
+        slots.slotParent = Host.Make("Slots", slots.transform).transform;
+        slots.slotPrefab = Host.Make("Slot", null, typeof(Button), typeof(Slot));
+        slots.slotPrefab.GetComponent<Slot>().saveNameText = Host.Make("Save Name", slots.slotPrefab.transform, typeof(Text)).GetComponent<Text>();
+        slots.slotPrefab.SetActive(true);
+        return slots;
+    }
+
+    /// <summary>
     /// The Gameplay scene: the handbook, the clock, the dialogue UI with its response menu (hidden
     /// until a menu shows), the name input, the save menu with its slot prefab, the back button and
     /// Discord.
@@ -124,11 +137,7 @@ public static class Scenes
             Host.Make("Label", response.transform, typeof(TextMeshProUGUI)).GetComponent<TextMeshProUGUI>().text = "Answer " + i;
         }
         Host.Make("Name Input", canvas, typeof(SaveNewValeu));
-        SlotManager slots = Host.Make("Save Menu", canvas, typeof(SlotManager)).GetComponent<SlotManager>();
-        slots.slotParent = Host.Make("Slots", slots.transform).transform;
-        slots.slotPrefab = Host.Make("Slot", null, typeof(Button), typeof(Slot));
-        slots.slotPrefab.GetComponent<Slot>().saveNameText = Host.Make("Save Name", slots.slotPrefab.transform, typeof(Text)).GetComponent<Text>();
-        slots.slotPrefab.SetActive(true);
+        LoadSaveMenu(canvas);
         GameObject back = Host.Make("Back To Gallery", canvas, typeof(Button), typeof(BackToGallery));
         back.GetComponent<Button>().onClick.AddListener(back.GetComponent<BackToGallery>().GoBackToGallery);
         Host.Make("Discord", canvas, typeof(DiscordController));
