@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using System.Threading;
 using UnityEngine;
 
 /// <summary>
@@ -20,6 +21,19 @@ public static class Host
         }
         gameObject.SetActive(parent != null);
         return gameObject;
+    }
+
+    /// <summary>
+    /// Runs frames, about 20 a second, until the condition holds or five seconds have passed; for
+    /// what comes from outside the frame loop, such as the Discord client's connection.
+    /// </summary>
+    public static void RunFramesUntil(Func<bool> done)
+    {
+        for (int frame = 0; frame < 100 && !done(); frame++)
+        {
+            PlayerLoop.RunFrame();
+            Thread.Sleep(50);
+        }
     }
 
     /// <summary>

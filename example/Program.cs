@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Threading;
 using PixelCrushers.DialogueSystem;
 using PixelCrushers.DialogueSystem.VisualNovelFramework;
 using TMPro;
@@ -80,10 +79,6 @@ slots.slotParent.GetChild(1).GetComponent<Button>().onClick.Invoke();
 
 GameObject.Find("Back To Gallery").GetComponent<Button>().onClick.Invoke();
 Console.WriteLine($"Back to gallery: scene {SceneManager.GetActiveScene().name}, conversation active: {DialogueManager.isConversationActive}");
-for (int frame = 0; frame < 100 && discord.activity == null; frame++)
-{
-    PlayerLoop.RunFrame();
-    Thread.Sleep(50);
-}
+Host.RunFramesUntil(() => discord.activity != null);
 Application.Quit();
 Console.WriteLine("Quit: Discord showed " + discord.activity?["details"]);

@@ -11,9 +11,8 @@ public class DialogueTests : EngineTest
     [Fact]
     public void DialogueScriptFunctionsWorkWhileEnabled()
     {
-        GameObject manager = Host.Make("Dialogue Manager", null, typeof(MusicManager), typeof(MyLuaFunctions));
-        manager.GetComponent<MyLuaFunctions>().Wire("musicManager", manager.GetComponent<MusicManager>());
-        manager.SetActive(true);
+        Scenes.LoadDialogueManager();
+        GameObject manager = Scenes.dialogueManager;
 
         Assert.False(Lua.Run("return NameChecker(\"Max\")").AsBool);
         Assert.All(new[] { "", "   ", "Al", "Maximilian", "Max1", "Max$", "Max!", "Jo Jo", "Max Power" },

@@ -1,4 +1,3 @@
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -9,11 +8,7 @@ public class DiscordTests : EngineTest
     {
         using var discord = new DiscordDesktop();
         Host.Make("Discord", null, typeof(DiscordController)).SetActive(true);
-        for (int frame = 0; frame < 100 && discord.activity == null; frame++)
-        {
-            PlayerLoop.RunFrame();
-            Thread.Sleep(50);
-        }
+        Host.RunFramesUntil(() => discord.activity != null);
         Assert.Equal("update 0.40", (string)discord.activity["details"]);
         Assert.Equal("169", (string)discord.activity["assets"]["large_image"]);
         Application.Quit();
