@@ -13,6 +13,7 @@ public class CargarPortraits : MonoBehaviour
     public string actorName;
     public string actorDesc;
     public static CargarPortraits lastPressedButton;
+    private Sprite loadedSprite;
 
     public void LoadPortrait(Actor actor)
     {
@@ -41,7 +42,7 @@ public class CargarPortraits : MonoBehaviour
                 string spritePath = actorPortraitFile;
                 Debug.Log(spritePath); // Debug log to check the sprite path
                 
-                Sprite loadedSprite = LoadSpriteFromResources(spritePath);
+                loadedSprite = LoadSpriteFromResources(spritePath);
                 actorPortrait.sprite = loadedSprite;
             }
             else
@@ -65,6 +66,12 @@ public class CargarPortraits : MonoBehaviour
             return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
         }
         return null; // Return null if texture is not found
+    }
+
+    // The sprite made for this entry goes with it when the handbook closes.
+    private void OnDestroy()
+    {
+        Destroy(loadedSprite);
     }
 
     public void LoadInfo()

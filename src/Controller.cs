@@ -12,6 +12,7 @@ public class Controller : MonoBehaviour
     [SerializeField] private TextMeshProUGUI Hourstmp;
     [SerializeField] private Animator animator;
     int previousMinutes = -1;
+    string timeTrigger;
     /// <summary>
     /// Singleton kept across scene loads; a second Controller destroys its own GameObject.
     /// </summary>
@@ -48,21 +49,31 @@ public class Controller : MonoBehaviour
         // afternoon2evening trigger, and before 7 no trigger is set.
         if (horas >= 21)
         {
-            animator.SetTrigger("evening2night");
+            SetTimeTrigger("evening2night");
         }
         else if (horas >= 18)
         {
-            animator.SetTrigger("afternoon2evening");
+            SetTimeTrigger("afternoon2evening");
         }
         else if (horas >= 13)
         {
-            animator.SetTrigger("morning2afternoon");
+            SetTimeTrigger("morning2afternoon");
         }
         else if (horas >= 7)
         {
-            animator.SetTrigger("night2morning");
+            SetTimeTrigger("night2morning");
         }
 
+    }
+
+    // A trigger stays set until a transition uses it, so each is set once, when its band begins.
+    private void SetTimeTrigger(string trigger)
+    {
+        if (trigger != timeTrigger)
+        {
+            timeTrigger = trigger;
+            animator.SetTrigger(trigger);
+        }
     }
 
     private void UpdateText()

@@ -35,13 +35,13 @@ public class SaveKeyMigrationTool : MonoBehaviour
 
                 if (string.IsNullOrEmpty(savedState.GetData(newKeyConvo)))
                 {
-                    savedState.SetData(newKeyConvo, -1, oldSavedState);
+                    savedState.SetData(newKeyConvo, -1, oldConversationState);
                     Debug.Log("Migrated ConversationState to: " + newKeyConvo);
                 }
 
                 if (string.IsNullOrEmpty(savedState.GetData(newKeyDialogueSystem)))
                 {
-                    savedState.SetData(newKeyDialogueSystem, -1, oldConversationState);
+                    savedState.SetData(newKeyDialogueSystem, -1, oldGeneralSetup);
                     Debug.Log("Migrated DialogueSystem to: " + newKeyDialogueSystem);
                 }
             }

@@ -21,6 +21,10 @@ public class ClockTests : EngineTest
         Assert.Equal("19:10", hours.text);
         Assert.True(animator.GetBool("afternoon2evening"));
         Assert.False(animator.GetBool("evening2night"));
+        // The afternoon-to-evening transition uses the trigger; the same band must not set it again.
+        animator.ResetTrigger("afternoon2evening");
+        PlayerLoop.RunFrame();
+        Assert.False(animator.GetBool("afternoon2evening"));
         Assert.Equal(30, Application.targetFrameRate);
     }
 

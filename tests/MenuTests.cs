@@ -40,7 +40,12 @@ public class MenuTests : EngineTest
         saved.SetData("DialogueSystem", -1, "newer");
         Host.Make("Migration", null, typeof(SaveKeyMigrationTool)).SetActive(true);
         Assert.Equal("newer", saved.GetData("DialogueSystem"));
-        Assert.NotNull(saved.GetData("ConversationState"));
+        Assert.Equal("conversation", saved.GetData("ConversationState"));
+
+        saved = SaveSystem.currentSavedGameData = new SavedGameData();
+        saved.SetData("Dialogue Manager", -1, "setup|conversation");
+        Host.Make("Migration", null, typeof(SaveKeyMigrationTool)).SetActive(true);
+        Assert.Equal("setup", saved.GetData("DialogueSystem"));
     }
 
     [Fact]

@@ -244,6 +244,8 @@ namespace UnityEngine
 
         public void SetTrigger(string name) => triggers.Add(name);
 
+        public void ResetTrigger(string name) => triggers.Remove(name);
+
         /// <summary>
         /// A set trigger reads true.
         /// </summary>

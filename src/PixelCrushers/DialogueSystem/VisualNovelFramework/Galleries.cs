@@ -58,9 +58,7 @@ namespace PixelCrushers.DialogueSystem.VisualNovelFramework
                     // conversation is still running.
                     DialogueManager.displaySettings.alertSettings.allowAlertsDuringConversations = true;
 
-                    // Only {0} is filled here, so a {1} placeholder in the text would make
-                    // string.Format throw.
-                    DialogueManager.ShowAlert(string.Format(DialogueManager.GetLocalizedText(unlockedText), DialogueManager.GetLocalizedText(gallery.name)));
+                    DialogueManager.ShowAlert(string.Format(DialogueManager.GetLocalizedText(unlockedText), DialogueManager.GetLocalizedText(gallery.name), DialogueManager.GetLocalizedText(gallery.description)));
                 }
             }
         }

@@ -5,13 +5,15 @@ namespace PixelCrushers.DialogueSystem.VisualNovelFramework
 {
 
     /// <summary>
-    /// One gallery: its image, the images its viewer shows, and the conversation that Replay starts.
+    /// One gallery: its name, description and image, the images its viewer shows, and the conversation
+    /// that Replay starts.
     /// Its unlocked state is kept in PlayerPrefs under a key made from its name.
     /// </summary>
     [System.Serializable]
     public class Gallery
     {
         public string name;
+        public string description;
         public Sprite image;
         public List<Sprite> images;
         [Tooltip("Title of the conversation that Replay starts.")]
