@@ -31,8 +31,6 @@ public class CharacterPanelManager : MonoBehaviour
 
     private void Awake()
     {
-        Animator handbookAnimator = handbook.GetComponent<Animator>();
-
         // The first instance wins; later ones keep running but cannot be reached through instance.
         if (instance == null)
         {

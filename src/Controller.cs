@@ -11,7 +11,6 @@ public class Controller : MonoBehaviour
     private int minutos;
     [SerializeField] private TextMeshProUGUI Hourstmp;
     [SerializeField] private Animator animator;
-    int previousMinutes = -1;
     string timeTrigger;
     /// <summary>
     /// Singleton kept across scene loads; a second Controller destroys its own GameObject.
@@ -42,7 +41,6 @@ public class Controller : MonoBehaviour
 
         //Actualizacion de variables
 
-        int test = DialogueLua.GetVariable("Minutes").AsInt;
         UpdateText();
 
         // Hours come from the Dialogue System variable Minutes; 1150 gives 19:10 and the
