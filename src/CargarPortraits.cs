@@ -22,8 +22,7 @@ public class CargarPortraits : MonoBehaviour
             
             actorName = actor.Name;
             // Notes and Face Portrait are read from the Lua actor table by the actor's name.
-            var hmm = PixelCrushers.DialogueSystem.DialogueLua.GetActorField(actorName, "Notes");
-            string dialogueActorDesc = hmm.asString;
+            string dialogueActorDesc = DialogueLua.GetActorField(actorName, "Notes").asString;
 
             // actorDesc keeps its previous value when no string comes back.
             if(dialogueActorDesc != null)
@@ -31,18 +30,16 @@ public class CargarPortraits : MonoBehaviour
                 actorDesc = dialogueActorDesc;
             }
 
-            var jjj = PixelCrushers.DialogueSystem.DialogueLua.GetActorField(actorName, "Face Portrait");
-            string actorPortraitFile = jjj.asString;
+            string actorPortraitFile = DialogueLua.GetActorField(actorName, "Face Portrait").asString;
             
         
             // The field is used as a Resources path without extension; if no texture loads there,
             // the portrait sprite becomes null.
             if (actorPortraitFile != null) // Carga imagen de resources
             {
-                string spritePath = actorPortraitFile;
-                Debug.Log(spritePath); // Debug log to check the sprite path
+                Debug.Log(actorPortraitFile); // Debug log to check the sprite path
                 
-                loadedSprite = LoadSpriteFromResources(spritePath);
+                loadedSprite = LoadSpriteFromResources(actorPortraitFile);
                 actorPortrait.sprite = loadedSprite;
             }
             else
