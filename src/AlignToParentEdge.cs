@@ -51,7 +51,7 @@ public class AlignToParentEdge : MonoBehaviour
         parentRectTransform.GetWorldCorners(parentCorners);
 
         // Calculate the aspect ratio of the parent image
-        float imageAspectRatio = (float)parentImage.sprite.bounds.size.x / parentImage.sprite.bounds.size.y;
+        float imageAspectRatio = parentImage.sprite.bounds.size.x / parentImage.sprite.bounds.size.y;
 
         // Get the size of the parent RectTransform
         float parentWidth = parentRectTransform.rect.width;
