@@ -91,7 +91,6 @@ public class MyLuaFunctions : MonoBehaviour
     public bool SkipIntro()
     {
         // Reads the Lua variable, using true as the default when it can't be read as a bool.
-        bool answer = DialogueLua.GetVariable("passedJobInterview", true);
-        return answer;
+        return DialogueLua.GetVariable("passedJobInterview", true);
     }
 }
